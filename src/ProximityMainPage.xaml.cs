@@ -179,7 +179,7 @@ namespace Proximity
             // Remove first because Add throws if the key already exists; the flag tells the test
             // sequence the user backed out.
             Application.Current.Resources.Remove("TestSequenceBack");
-            Application.Current.Resources.Add("TestSequenceBack", (Boolean)true);
+            Application.Current.Resources.Add("TestSequenceBack", true);
             
         }
 
