@@ -19,7 +19,7 @@ namespace Proximity
         /// Fills the value with the current reading; ReadValue treats 0 as not detected and 1 as
         /// detected.
         /// </summary>
-        void Read(out UInt32 alsValue);
+        void Read(out UInt32 value);
     };
  
     public partial class ProximityMainPage : Microsoft.Phone.Controls.PhoneApplicationPage

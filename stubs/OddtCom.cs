@@ -28,14 +28,14 @@ namespace Proximity
             opened = false;
         }
 
-        public void Read(out UInt32 alsValue)
+        public void Read(out UInt32 value)
         {
             if (!opened)
             {
                 throw new InvalidOperationException("the proximity sensor is closed");
             }
-            // Read afresh on each call; a missing file or no number throws, and alsValue is left as it was.
-            alsValue = UInt32.Parse(File.ReadAllText(SensorFile).Trim());
+            // Read afresh on each call; a missing file or no number throws, and the caller's value is left as it was.
+            value = UInt32.Parse(File.ReadAllText(SensorFile).Trim());
         }
     }
 }
